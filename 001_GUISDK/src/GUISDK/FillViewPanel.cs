@@ -1,0 +1,113 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace GUISDK
+{
+  /// <summary>
+  /// Stacks children along one axis and scales them uniformly so their natural sizes sum exactly to
+  /// the available length on that axis.
+  /// </summary>
+  public class FillViewPanel : Panel
+  {
+    public static readonly DependencyProperty FillDirectionPropertyProperty =
+      DependencyProperty.Register("FillDirection", typeof(FillDirection), typeof(FillViewPanel));
+
+    private double _scale;
+
+    public enum FillDirection
+    {
+      Vertically,
+      Horizontally
+    }
+
+    public FillDirection FillDirectionProperty
+    {
+      get
+      {
+        return (FillDirection) GetValue(FillDirectionPropertyProperty);
+      }
+      set
+      {
+        SetValue(FillDirectionPropertyProperty, value);
+      }
+    }
+
+    protected override Size MeasureOverride(Size availableSize)
+    {
+      double storageVertically = 0;
+      double storageHorizontally = 0;
+
+      Size untrimminedSize = new Size(double.PositiveInfinity, double.PositiveInfinity);
+
+      foreach (UIElement element in Children)
+      {
+        element.Measure(untrimminedSize);
+        if (FillDirectionProperty == FillDirection.Vertically)
+          storageVertically += element.DesiredSize.Height;
+        else
+          storageHorizontally += element.DesiredSize.Width;
+      }
+      if (FillDirectionProperty == FillDirection.Vertically)
+      {
+        // Example: two children 100 and 200 high in a 600-high slot give scale 2; zero total
+        // height gives an infinite or NaN scale.
+        _scale = availableSize.Height / storageVertically;
+        // The cross axis is divided by the scale so that, once the render transform is applied,
+        // children come out exactly as wide as the panel.
+        untrimminedSize.Width = availableSize.Width / _scale;
+      }
+      else
+      {
+        _scale = availableSize.Width / storageHorizontally;
+        untrimminedSize.Height = availableSize.Height / _scale;
+      }
+
+      // Children are measured a second time with the scaled cross size, so any size that depends
+      // on width or height is recomputed.
+      foreach (UIElement element in Children)
+        element.Measure(untrimminedSize);
+
+      // Always claims the whole available size, so an infinite slot, as inside a ScrollViewer,
+      // yields an infinite desired size.
+      return availableSize;
+    }
+
+    protected override Size ArrangeOverride(Size finalSize)
+    {
+      ScaleTransform transform = new ScaleTransform(_scale, _scale);
+
+      double offsetVertically = 0;
+      double offsetHorizontally = 0;
+
+      foreach (UIElement element in Children)
+      {
+        Point origin;
+        Size elementSize;
+        if (FillDirectionProperty == FillDirection.Vertically)
+        {
+          // Offsets are summed in unscaled units and multiplied here, because the render transform
+          // does not move the layout slot itself.
+          origin = new Point(0, _scale*offsetVertically);
+          elementSize = new Size(finalSize.Width/_scale, element.DesiredSize.Height);
+        }
+        else
+        {
+          origin = new Point(_scale * offsetHorizontally, 0);
+          elementSize = new Size(element.DesiredSize.Width, finalSize.Height / _scale);
+        }
+        Rect rect = new Rect(origin, elementSize);
+
+        // All children share one ScaleTransform instance, which is replaced on every arrange.
+        element.RenderTransform = transform;
+        element.Arrange(rect);
+
+        if (FillDirectionProperty == FillDirection.Vertically)
+          offsetVertically += element.DesiredSize.Height;
+        else
+          offsetHorizontally += element.DesiredSize.Width;
+      }
+      return finalSize;
+    }
+  }
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// The constructor ignores its string, so the attribute stores nothing.
+/// </summary>
+internal class McObfuscationAttribute : Attribute
+{
+    public McObfuscationAttribute(string value)
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Gardalor.Action_
+{
+    /// <summary>
+    /// Marker attribute with no data; only its presence on a type matters.
+    /// </summary>
+    public class ActionNeedsEventArgument : Attribute
+    {
+    }
+}
