@@ -1,0 +1,9 @@
+namespace Gardalor.Frames
+{
+    /// <summary>
+    /// A frame as a device delivers it.
+    /// </summary>
+    public class RawFrame
+    {
+    }
+}
