@@ -212,8 +212,7 @@ namespace Gardalor.Action_
         }
 
         /// <summary>
-        /// Removes each intersecting interval from whichever current piece it hits first. One other
-        /// that spans several pieces only cuts the first one it meets.
+        /// Removes each intersecting interval from every current piece it overlaps.
         /// </summary>
         [NotNull]
         public ICollection<TimeInterval> Except([NotNull] IEnumerable<TimeInterval> others)
@@ -223,17 +222,13 @@ namespace Gardalor.Action_
             var current = new List<TimeInterval> { this };
             foreach (var other in others.Where(IsIntersected))
             {
-                // Each other can only split the first piece it intersects.
-                var currentInterval = current.FirstOrDefault(interval => interval.IsIntersected(other));
-                if (currentInterval == null)
+                foreach (var currentInterval in current.Where(interval => interval.IsIntersected(other)).ToList())
                 {
-                    continue;
+                    // Adds the pieces before removing the original, so the list is never briefly
+                    // without that part of the range.
+                    current.AddRange(currentInterval.Except(other));
+                    current.Remove(currentInterval);
                 }
-
-                // Adds the pieces before removing the original, so the list is never briefly
-                // without that part of the range.
-                current.AddRange(currentInterval.Except(other));
-                current.Remove(currentInterval);
             }
 
             return current;
