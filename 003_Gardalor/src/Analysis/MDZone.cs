@@ -54,9 +54,13 @@ namespace Gardalor.Analysis
         public byte[,] Map
         {
             // The array is [rows, columns]: dimension 1 is the width and dimension 0 is the
-            // height. A null value throws here.
+            // height. A null value throws here. A new map drops the pixel map built from the old
+            // one, so the next InitPixelMap builds it again.
             set {
                 map = value;
+                pixelMap = null;
+                pixelMapWidth = 0;
+                pixelMapHeight = 0;
                 mapWidth = map.GetLength(1);
                 mapHeight = map.GetLength(0);
             }
@@ -238,8 +242,6 @@ namespace Gardalor.Analysis
             // checking if we already have generated Pixel map of the specified size.
             if (pixelsWidth == pixelMapWidth && pixelsHeight == pixelMapHeight)
             {
-                // The cache check uses size only. After Map is replaced, the same size reuses the
-                // stale pixel map.
                 return; // exit if it is the same size, because we don't have to regenerate it.
             }
 
