@@ -1,4 +1,5 @@
 using ClientDataCore;
+using Gardalor.GUI;
 using GUISDK.Controls;
 
 namespace GUISDK

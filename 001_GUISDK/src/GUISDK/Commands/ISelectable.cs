@@ -1,5 +1,4 @@
 using ClientDataCore;
-using CommonTools.Config.ObjectConfig;
 using GUISDK.Commands;
 
 namespace GUISDK.Commands

@@ -7,6 +7,7 @@ using Gardalor.GUI.Reports;
 using GUISDK.Controls;
 using GUISDK.Helpers;
 using Localization;
+using Strings = Localization.Strings;
 
 namespace GUISDK.Reports
 {

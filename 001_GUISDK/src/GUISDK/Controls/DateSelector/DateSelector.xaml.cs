@@ -6,6 +6,7 @@ using System.Windows.Controls.Primitives;
 using GUISDK.Controls.ZoneEditor;
 using GUISDK.Themes;
 using Localization;
+using Strings = Localization.Strings;
 
 namespace GUISDK.Controls.DateSelector
 {

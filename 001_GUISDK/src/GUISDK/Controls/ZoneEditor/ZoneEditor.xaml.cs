@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using Gardalor.Analysis;
 using GUISDK.Themes;
 using Rectangle = System.Windows.Shapes.Rectangle;
 
@@ -22,7 +23,7 @@ namespace GUISDK.Controls.ZoneEditor
         private ZoneEditorMaskGenerator _zoneEditorMaskGenerator;
         private Rectangle[,] _underMouseRectanglesMap;
 
-        private ZoneBase _viewModel;
+        private MDZone _viewModel;
 
         private int _maskWidth;
         private int _maskHeight;
@@ -111,12 +112,12 @@ namespace GUISDK.Controls.ZoneEditor
         }
 
         /// <summary>
-        /// A DataContext that is not a ZoneBase is ignored and leaves the previous state in place.
+        /// A DataContext that is not an MDZone is ignored and leaves the previous state in place.
         /// Rectangles must exist before the layout can size them.
         /// </summary>
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            _viewModel = e.NewValue as ZoneBase;
+            _viewModel = e.NewValue as MDZone;
             if (_viewModel == null) return;
 
             InitRectangles();

@@ -1,0 +1,9 @@
+namespace ClientDataCore
+{
+    /// <summary>
+    /// The user's answer to a question, with whether to remember it.
+    /// </summary>
+    public class UserChoiceInfo
+    {
+    }
+}
