@@ -148,17 +148,16 @@ namespace GUISDK.Reports
 
         /// <summary>
         /// Splits the span from first to last event into pointCount equal steps, e.g. 10 s over 5
-        /// points gives 2000 ms. Requires at least one event and a nonzero pointCount; the int cast
-        /// overflows for spans beyond about 24.8 days.
+        /// points gives 2000 ms. Requires at least one event and a nonzero pointCount.
         /// </summary>
         protected TimeSpan GetPointInterval(FindSpecialEventsResult result, int pointCount)
         {
             var events = result.Events;
             var durationLastEvent = events[events.Length - 1].RawEvent.EventTime;
             var durationFirstEvent = events[0].RawEvent.EventTime;
-            var pointIntervalMilliseconds = (int)(durationLastEvent - durationFirstEvent).TotalMilliseconds / pointCount;
+            var pointIntervalMilliseconds = (long)(durationLastEvent - durationFirstEvent).TotalMilliseconds / pointCount;
 
-            return new TimeSpan(0, 0, 0, 0, pointIntervalMilliseconds);
+            return TimeSpan.FromMilliseconds(pointIntervalMilliseconds);
         }
 
         protected void RaiseSuccesCompletedSync()
