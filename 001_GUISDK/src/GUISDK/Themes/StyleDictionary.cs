@@ -13,6 +13,8 @@ namespace GUISDK.Themes
     {
         public static Brush BlueBrush { get; } = Frozen(Color.FromRgb(0x1E, 0x78, 0xD2));
 
+        public static Brush LightGrayBrush { get; } = Frozen(Color.FromRgb(0xC8, 0xC8, 0xC8));
+
         public static Style GridViewColumnHeaderStyle { get; } = new Style(typeof(GridViewColumnHeader));
 
         public static Style ListViewStyleTable { get; } = new Style(typeof(ListView));
