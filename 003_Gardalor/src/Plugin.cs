@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Gardalor
 {
@@ -31,6 +32,11 @@ namespace Gardalor
         /// Registers an EventProcessor subclass; the host creates its instances.
         /// </summary>
         void RegisterEventProcessor(Type eventProcessorType);
+
+        /// <summary>
+        /// Registers a client menu item, an IClientPluginMenuItem, for the given ids.
+        /// </summary>
+        void RegisterMenuItem(Type menuItemType, List<Guid> ids);
     }
 
     /// <summary>

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace Gardalor
 {
     /// <summary>
@@ -5,5 +8,25 @@ namespace Gardalor
     /// </summary>
     public interface IPluginClientToolSet
     {
+        IConfigReader ConfigReader { get; }
+    }
+
+    /// <summary>
+    /// Reads the configuration the client works with.
+    /// </summary>
+    public interface IConfigReader
+    {
+        /// <summary>
+        /// The configured channels.
+        /// </summary>
+        IEnumerable<IChannelDescription> GetChannels();
+    }
+
+    /// <summary>
+    /// A configured channel.
+    /// </summary>
+    public interface IChannelDescription
+    {
+        Guid Id { get; }
     }
 }
