@@ -6,16 +6,19 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
+using System.Windows;
 using Gardalor;
 using Gardalor.Events;
+using Gardalor.GUI;
 
 namespace PluginHost
 {
     public static class Program
     {
         private const string Usage =
-            "Usage: PluginHost <plug-in assembly> [--seconds N] [--settings FILE]\n" +
-            "       PluginHost <plug-in assembly> --edit-settings FILE";
+            "Usage: PluginHost <plug-in assembly> [--seconds N] [--settings FILE] [--channels FILE]\n" +
+            "       PluginHost <plug-in assembly> --edit-settings FILE\n" +
+            "       PluginHost <plug-in assembly> --show-menu-items [--channels FILE]";
 
         [STAThread]
         public static int Main(string[] args)
@@ -36,30 +39,47 @@ namespace PluginHost
                 return 1;
             }
 
-            var host = new StandInHost();
-            plugin.Initialize(host);
-            Console.WriteLine("Plug-in: {0} ({1}, {2})", plugin.Name, plugin.Manufacturer, plugin.Id);
-            foreach (var eventType in host.EventTypes)
-            {
-                Console.WriteLine("Event type: " + StandInHost.GetName<EventLocalizedNameAttribute>(eventType, a => a.Name));
-            }
-            foreach (var processorType in host.EventProcessorTypes)
-            {
-                Console.WriteLine("Event processor: " + StandInHost.GetName<PluginGUINameAttribute>(processorType, a => a.Name));
-            }
-
             try
             {
+                var toolSet = new ClientToolSet(options.TryGetValue("--channels", out var channelsFile) ? channelsFile : null);
+                foreach (ClientToolSet.ChannelDescription channel in toolSet.GetChannels())
+                {
+                    Console.WriteLine("Channel: {0} {1}", channel.Id.ToString().ToUpperInvariant(), channel.Name);
+                }
+
+                var host = new StandInHost();
+                plugin.Initialize(host);
+                Console.WriteLine("Plug-in: {0} ({1}, {2})", plugin.Name, plugin.Manufacturer, plugin.Id.ToString().ToUpperInvariant());
+                foreach (var eventType in host.EventTypes)
+                {
+                    Console.WriteLine("Event type: " + StandInHost.GetName<EventLocalizedNameAttribute>(eventType, a => a.Name));
+                }
+                foreach (var processorType in host.EventProcessorTypes)
+                {
+                    Console.WriteLine("Event processor: " + StandInHost.GetName<PluginGUINameAttribute>(processorType, a => a.Name));
+                }
+                var menuItems = host.MenuItemTypes.Select(registration => (IClientPluginMenuItem)Activator.CreateInstance(registration.Item1)).ToList();
+                for (var i = 0; i < menuItems.Count; i++)
+                {
+                    Console.WriteLine("Menu item: {0}, image {1}, registered for {2}", menuItems[i].Header, menuItems[i].ImageName,
+                        string.Join(", ", host.MenuItemTypes[i].Item2.Select(id => id.ToString().ToUpperInvariant())));
+                    Console.WriteLine("Menu item {0} is {1}", menuItems[i].Header, menuItems[i].HasActivePlugins(toolSet) ? "active" : "not active");
+                }
+
                 if (options.TryGetValue("--edit-settings", out var settingsFile))
                 {
                     EditSettings(host, settingsFile);
+                }
+                else if (options.ContainsKey("--show-menu-items"))
+                {
+                    ShowMenuItems(menuItems, toolSet);
                 }
                 else
                 {
                     Run(host, options.TryGetValue("--settings", out settingsFile) ? settingsFile : null, seconds);
                 }
             }
-            catch (Exception e) when (e is IOException || e is SerializationException || e is UnauthorizedAccessException || e is TypeLoadException)
+            catch (Exception e) when (e is IOException || e is InvalidDataException || e is SerializationException || e is UnauthorizedAccessException || e is TypeLoadException)
             {
                 Console.Error.WriteLine(e.Message);
                 return 1;
@@ -68,21 +88,32 @@ namespace PluginHost
         }
 
         /// <summary>
-        /// The first argument is the assembly, under the key ""; each option takes one value.
-        /// Gives null when the arguments do not fit.
+        /// The first argument is the assembly, under the key "". Gives null when the arguments do
+        /// not fit.
         /// </summary>
         private static Dictionary<string, string> ReadOptions(string[] args)
         {
-            var known = new[] { "--seconds", "--settings", "--edit-settings" };
-            if (args.Length % 2 == 0 || args.Where((arg, i) => i % 2 == 1).Any(arg => !known.Contains(arg)))
+            var withValue = new[] { "--seconds", "--settings", "--edit-settings", "--channels" };
+            if (args.Length == 0)
             {
                 return null;
             }
 
             var options = new Dictionary<string, string> { { "", args[0] } };
-            for (var i = 1; i < args.Length; i += 2)
+            for (var i = 1; i < args.Length; i++)
             {
-                options[args[i]] = args[i + 1];
+                if (args[i] == "--show-menu-items")
+                {
+                    options[args[i]] = "";
+                }
+                else if (withValue.Contains(args[i]) && i + 1 < args.Length)
+                {
+                    options[args[i]] = args[++i];
+                }
+                else
+                {
+                    return null;
+                }
             }
             return options;
         }
@@ -129,6 +160,19 @@ namespace PluginHost
                 new BinaryFormatter().Serialize(stream, settings);
             }
             Console.WriteLine("Settings saved to " + settingsFile);
+        }
+
+        /// <summary>
+        /// Opens the window of each menu item, as a click on it does, until the last window closes.
+        /// </summary>
+        private static void ShowMenuItems(List<IClientPluginMenuItem> menuItems, IPluginClientToolSet toolSet)
+        {
+            var application = new Application { ShutdownMode = ShutdownMode.OnLastWindowClose };
+            foreach (var menuItem in menuItems)
+            {
+                menuItem.ShowWindow(toolSet);
+            }
+            application.Run();
         }
 
         private static PluginSettings LoadSettings(string settingsFile)

@@ -1,6 +1,7 @@
 // Stand-in for the host program that loads Gardalor plug-ins; that program is not part of this SDK.
 // It does the host's part and no more: it loads a plug-in assembly, lets the plug-in register its
-// types, creates the registered event processors, hands them their settings and GenerateEvent.
+// types, creates the registered event processors, hands them their settings and GenerateEvent, and
+// hands the registered menu items a tool set whose channels come from a file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +18,7 @@ namespace PluginHost
     {
         public readonly List<Type> EventTypes = new List<Type>();
         public readonly List<Type> EventProcessorTypes = new List<Type>();
+        public readonly List<Tuple<Type, List<Guid>>> MenuItemTypes = new List<Tuple<Type, List<Guid>>>();
 
         public void RegisterExternalEvent(Type eventType)
         {
@@ -26,6 +28,11 @@ namespace PluginHost
         public void RegisterEventProcessor(Type eventProcessorType)
         {
             EventProcessorTypes.Add(eventProcessorType);
+        }
+
+        public void RegisterMenuItem(Type menuItemType, List<Guid> ids)
+        {
+            MenuItemTypes.Add(Tuple.Create(menuItemType, ids));
         }
 
         /// <summary>
