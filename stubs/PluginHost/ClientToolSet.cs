@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Gardalor;
 
 namespace PluginHost
@@ -26,15 +27,15 @@ namespace PluginHost
             }
 
             var lineNumber = 0;
-            foreach (var line in File.ReadAllLines(channelsFile))
+            foreach (var line in File.ReadAllLines(channelsFile).Select(text => text.Trim()))
             {
                 lineNumber++;
-                if (line.Trim().Length == 0)
+                if (line.Length == 0)
                 {
                     continue;
                 }
 
-                var parts = line.Trim().Split(new[] { ' ' }, 2);
+                var parts = line.Split(new[] { ' ' }, 2);
                 if (parts.Length != 2 || !Guid.TryParse(parts[0], out var id))
                 {
                     throw new InvalidDataException(string.Format("{0}, line {1}: expected a channel id and name", channelsFile, lineNumber));
