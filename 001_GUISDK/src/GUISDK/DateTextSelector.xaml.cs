@@ -257,9 +257,12 @@ namespace GUISDK
 
         private void DecreaseLastFocusedNumber()
         {
-            // The cast assumes keyboard focus is on a TextBox; the command therefore acts only
-            // while one of the three fields has focus.
-            var currentTextBox = (TextBox)Keyboard.FocusedElement;
+            // The command acts only while one of the three fields has focus; focus elsewhere
+            // (a preset or calendar button) changes nothing.
+            if (!(Keyboard.FocusedElement is TextBox currentTextBox))
+            {
+                return;
+            }
             if (currentTextBox == _dayTextBox)
             {
                 // The upper bound is the length of the currently shown month, so stepping down
@@ -297,7 +300,10 @@ namespace GUISDK
 
         private void IncreaseLastFocusedNumber()
         {
-            var currentTextBox = (TextBox)Keyboard.FocusedElement;
+            if (!(Keyboard.FocusedElement is TextBox currentTextBox))
+            {
+                return;
+            }
             if (currentTextBox == _dayTextBox)
             {
                 // Stepping up from the last day of the month wraps to 1 without changing Month.
