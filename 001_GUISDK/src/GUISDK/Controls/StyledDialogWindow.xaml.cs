@@ -35,6 +35,15 @@ namespace GUISDK.Controls
             Owner = owner as Window;
         }        
 
+        /// <summary>
+        /// OK, by click or Enter, closes the dialog with DialogResult true; Cancel (IsCancel)
+        /// closes it with false.
+        /// </summary>
+        private void OnSelectClick(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
+
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
