@@ -7,6 +7,12 @@ namespace GUISDK.Controls
     /// <summary>Кнопка с изображением и текстом.</summary>
     public class MiddleButtonWithImage : Button
     {
+        /// <summary>Its default style, with the image and the text, is in Themes/Generic.xaml.</summary>
+        static MiddleButtonWithImage()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(MiddleButtonWithImage), new FrameworkPropertyMetadata(typeof(MiddleButtonWithImage)));
+        }
+
         #region Переменные экземпляра
 
         #region Public
