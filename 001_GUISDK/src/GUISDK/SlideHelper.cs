@@ -12,7 +12,7 @@ namespace GUISDK
     internal class SlideHelper : IDisposable
     {
         private readonly double _dragRatio;
-        private ISlideableContainer _container;
+        private readonly ISlideableContainer _container;
         private Point? _lastPosition;
 
         /// <param name="container">The container to scroll.</param>
@@ -25,26 +25,17 @@ namespace GUISDK
 
         public void ScrollToHorizontal(int step)
         {
-            if (_container != null)
-            {
-                _container.CurrentHorizontalScrollValue += step;
-            }
+            _container.CurrentHorizontalScrollValue += step;
         }
 
         public void ScrollToVertical(int step)
         {
-            if (_container != null)
-            {
-                _container.CurrentVerticalScrollValue += step;
-            }
+            _container.CurrentVerticalScrollValue += step;
         }
 
         public void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
         {
-            if (_container != null)
-            {
-                _lastPosition = e.GetPosition(_container);
-            }
+            _lastPosition = e.GetPosition(_container);
         }
 
         public void OnPreviewMouseLeftButtonUp(MouseButtonEventArgs e)
@@ -57,7 +48,7 @@ namespace GUISDK
         /// </summary>
         public void OnPreviewMouseMove(MouseEventArgs e)
         {
-            if (_container == null || _lastPosition == null)
+            if (_lastPosition == null)
             {
                 return;
             }
@@ -81,11 +72,6 @@ namespace GUISDK
         public void OnScrollValueChanged()
         {
             var container = _container;
-            if (container == null)
-            {
-                return;
-            }
-
             container.HorizontalScrollbarWidth = GetThumbLength(container.ViewportWidth, container.MaxHorizontalScrollValue);
             container.HorizontalScrollbarOffsetFromLeft = GetThumbOffset(container.CurrentHorizontalScrollValue,
                 container.MaxHorizontalScrollValue, container.ViewportWidth - container.HorizontalScrollbarWidth);
@@ -104,11 +90,11 @@ namespace GUISDK
         }
 
         /// <summary>
-        /// Detaches the helper from its container; it does nothing afterwards.
+        /// Ends a drag in progress. The helper holds nothing else, so it keeps working for a
+        /// container that is loaded again.
         /// </summary>
         public void Dispose()
         {
-            _container = null;
             _lastPosition = null;
         }
 

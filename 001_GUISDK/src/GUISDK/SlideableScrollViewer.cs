@@ -153,7 +153,7 @@ namespace GUISDK
     public SlideableScrollViewer()
     {
       InitializeComponent();
-      // The second argument is passed to SlideHelper; what it means is decided inside that class.
+      // The helper lives as long as the control; a drag ratio of 1 moves the content with the pointer.
       _slideHelper = new SlideHelper(this, 1d);
 
       ScrollChanged += OnScrollChanged;
@@ -169,7 +169,8 @@ namespace GUISDK
 
     public void ScrollToVertical(bool toUp)
     {
-      int scrollSpeed = toUp ? 25 : -25;
+      // Up lowers the vertical offset.
+      int scrollSpeed = toUp ? -25 : 25;
       _slideHelper.ScrollToVertical(scrollSpeed);
     }
 
@@ -233,8 +234,8 @@ namespace GUISDK
 
     private void OnUnloaded(object sender, RoutedEventArgs routedEventArgs)
     {
-      // The helper is disposed on Unloaded but created only in the constructor, so a control
-      // loaded again keeps a disposed helper.
+      // Unloading only ends a drag in progress; a control loaded again still drags, steps and
+      // shows its scrollbars.
       _slideHelper.Dispose();
     }
 
