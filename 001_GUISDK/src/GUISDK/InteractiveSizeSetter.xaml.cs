@@ -92,6 +92,9 @@ namespace GUISDK
             };
 
             SlHeight.SetBinding(Slider.ValueProperty, bindProperty);
+
+            // The initial size was raised before the handler above was attached, so it is shown here.
+            SettedSize = new Size(_viewModel.ObjWidth, _viewModel.ObjHeight);
         }
 
         #endregion
