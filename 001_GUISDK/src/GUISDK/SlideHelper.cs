@@ -71,21 +71,20 @@ namespace GUISDK
         /// </summary>
         public void OnScrollValueChanged()
         {
-            var container = _container;
-            container.HorizontalScrollbarWidth = GetThumbLength(container.ViewportWidth, container.MaxHorizontalScrollValue);
-            container.HorizontalScrollbarOffsetFromLeft = GetThumbOffset(container.CurrentHorizontalScrollValue,
-                container.MaxHorizontalScrollValue, container.ViewportWidth - container.HorizontalScrollbarWidth);
-            container.VerticalScrollbarHeight = GetThumbLength(container.ViewportHeight, container.MaxVerticalScrollValue);
-            container.VerticalScrollbarOffsetFromTop = GetThumbOffset(container.CurrentVerticalScrollValue,
-                container.MaxVerticalScrollValue, container.ViewportHeight - container.VerticalScrollbarHeight);
+            _container.HorizontalScrollbarWidth = GetThumbLength(_container.ViewportWidth, _container.MaxHorizontalScrollValue);
+            _container.HorizontalScrollbarOffsetFromLeft = GetThumbOffset(_container.CurrentHorizontalScrollValue,
+                _container.MaxHorizontalScrollValue, _container.ViewportWidth - _container.HorizontalScrollbarWidth);
+            _container.VerticalScrollbarHeight = GetThumbLength(_container.ViewportHeight, _container.MaxVerticalScrollValue);
+            _container.VerticalScrollbarOffsetFromTop = GetThumbOffset(_container.CurrentVerticalScrollValue,
+                _container.MaxVerticalScrollValue, _container.ViewportHeight - _container.VerticalScrollbarHeight);
 
-            if (container.MaxHorizontalScrollValue > 0 || container.MaxVerticalScrollValue > 0)
+            if (_container.MaxHorizontalScrollValue > 0 || _container.MaxVerticalScrollValue > 0)
             {
-                container.ShowScrollbars();
+                _container.ShowScrollbars();
             }
             else
             {
-                container.HideScrollbars();
+                _container.HideScrollbars();
             }
         }
 
