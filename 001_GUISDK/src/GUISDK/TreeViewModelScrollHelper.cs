@@ -17,9 +17,9 @@ namespace GUISDK
         public TreeView TreeView { get; private set; }
 
         /// <summary>
-        /// Busy-waits until either the top-left or the bottom-right corner of the item container
-        /// lies inside the tree's bounds. There is no time limit, so it only returns once layout
-        /// brings the item into view.
+        /// Runs layout passes until either the top-left or the bottom-right corner of the item
+        /// container lies inside the tree's bounds, giving up after more than 10 seconds, as
+        /// SetFocusedInScrollIfPossible does.
         /// </summary>
         public void WaitWhileIsVisibleForUser()
         {
@@ -31,8 +31,12 @@ namespace GUISDK
                                                  _treeViewItemContainer.ActualWidth,
                                                  _treeViewItemContainer.ActualHeight));
             Rect bounds = new Rect(0.0, 0.0, TreeView.ActualWidth, TreeView.ActualHeight);
-            while (!(bounds.Contains(currentRect.TopLeft) || bounds.Contains(currentRect.BottomRight)))
+            _timer10Sec = DateTime.UtcNow;
+            while (!(bounds.Contains(currentRect.TopLeft) || bounds.Contains(currentRect.BottomRight))
+                   && (DateTime.UtcNow - _timer10Sec).TotalSeconds <= 10)
             {
+                // On the UI thread a pending scroll moves the item only in a layout pass.
+                TreeView.UpdateLayout();
                 currentRect = _treeViewItemContainer.TransformToAncestor(TreeView)
                            .TransformBounds(new Rect(0.0,
                                                      0.0,
