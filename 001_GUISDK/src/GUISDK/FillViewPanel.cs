@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -51,26 +52,35 @@ namespace GUISDK
       if (FillDirectionProperty == FillDirection.Vertically)
       {
         // Example: two children 100 and 200 high in a 600-high slot give scale 2; zero total
-        // height gives an infinite or NaN scale.
-        _scale = availableSize.Height / storageVertically;
+        // height gives an infinite or NaN scale. An infinite height, as in a ScrollViewer or a
+        // vertical stack, leaves the children at their natural size.
+        _scale = double.IsInfinity(availableSize.Height) ? 1 : availableSize.Height / storageVertically;
         // The cross axis is divided by the scale so that, once the render transform is applied,
         // children come out exactly as wide as the panel.
         untrimminedSize.Width = availableSize.Width / _scale;
       }
       else
       {
-        _scale = availableSize.Width / storageHorizontally;
+        _scale = double.IsInfinity(availableSize.Width) ? 1 : availableSize.Width / storageHorizontally;
         untrimminedSize.Height = availableSize.Height / _scale;
       }
 
       // Children are measured a second time with the scaled cross size, so any size that depends
       // on width or height is recomputed.
+      Size childrenSize = new Size();
       foreach (UIElement element in Children)
+      {
         element.Measure(untrimminedSize);
+        if (FillDirectionProperty == FillDirection.Vertically)
+          childrenSize = new Size(Math.Max(childrenSize.Width, element.DesiredSize.Width), childrenSize.Height + element.DesiredSize.Height);
+        else
+          childrenSize = new Size(childrenSize.Width + element.DesiredSize.Width, Math.Max(childrenSize.Height, element.DesiredSize.Height));
+      }
 
-      // Always claims the whole available size, so an infinite slot, as inside a ScrollViewer,
-      // yields an infinite desired size.
-      return availableSize;
+      // Claims the whole available size; layout refuses an infinite desired size, so an infinite
+      // side, as inside a ScrollViewer, takes what the scaled children need on it.
+      return new Size(double.IsInfinity(availableSize.Width) ? childrenSize.Width * _scale : availableSize.Width,
+        double.IsInfinity(availableSize.Height) ? childrenSize.Height * _scale : availableSize.Height);
     }
 
     protected override Size ArrangeOverride(Size finalSize)
