@@ -185,8 +185,9 @@ namespace GUISDK
             var systemDayValue = (int)basevalue;
 
             // The valid range depends on the current Year and Month, so Day must be coerced after
-            // those two are set; SelectedDateChanged assigns them in that order.
-            if (day < 1 || day > DateTime.DaysInMonth(thisControl.Year, thisControl.Month))
+            // those two are set; SelectedDateChanged assigns them in that order. Both are 0 until
+            // a date is set, and DayChanged then builds on January of year 1.
+            if (day < 1 || day > DateTime.DaysInMonth(Math.Max(thisControl.Year, 1), Math.Max(thisControl.Month, 1)))
             {
                 systemDayValue = oldValue;
             }
@@ -271,7 +272,7 @@ namespace GUISDK
                     DayProperty,
                     Day,
                     Day - 1,
-                    DateTime.DaysInMonth(Year, Month),
+                    DateTime.DaysInMonth(Math.Max(Year, 1), Math.Max(Month, 1)),
                     1);
                 return;
             }
@@ -307,7 +308,7 @@ namespace GUISDK
             if (currentTextBox == _dayTextBox)
             {
                 // Stepping up from the last day of the month wraps to 1 without changing Month.
-                DependencyPropertyChanger.ChangeDp(this, DayProperty, Day, Day + 1, DateTime.DaysInMonth(Year, Month), 1);
+                DependencyPropertyChanger.ChangeDp(this, DayProperty, Day, Day + 1, DateTime.DaysInMonth(Math.Max(Year, 1), Math.Max(Month, 1)), 1);
                 return;
             }
             if (currentTextBox == _monthTextBox)
