@@ -39,7 +39,7 @@ namespace GUISDK.Behaviors
             return (Control)control.GetValue(LeftElementProperty);
         }
 
-        public static void SetLeftElement(DependencyObject control, int value)
+        public static void SetLeftElement(DependencyObject control, Control value)
         {
             control.SetValue(LeftElementProperty, value);
         }
@@ -52,7 +52,7 @@ namespace GUISDK.Behaviors
             return (Control)control.GetValue(RightElementProperty);
         }
 
-        public static void SetRightElement(DependencyObject control, int value)
+        public static void SetRightElement(DependencyObject control, Control value)
         {
             control.SetValue(RightElementProperty, value);
         }
