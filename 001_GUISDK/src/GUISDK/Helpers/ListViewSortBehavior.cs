@@ -47,7 +47,8 @@ namespace GUISDK.Helpers
             // Other buttons inside the list view also raise Click; only column headers are
             // handled.
             var originalSource = e.OriginalSource as GridViewColumnHeader;
-            if (originalSource == null)
+            // The padding header right of the last column has no column.
+            if (originalSource == null || originalSource.Column == null)
             {
                 return;
             }
