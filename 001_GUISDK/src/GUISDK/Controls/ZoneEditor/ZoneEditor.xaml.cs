@@ -117,8 +117,9 @@ namespace GUISDK.Controls.ZoneEditor
         /// </summary>
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            _viewModel = e.NewValue as MDZone;
-            if (_viewModel == null) return;
+            var zone = e.NewValue as MDZone;
+            if (zone == null) return;
+            _viewModel = zone;
 
             InitRectangles();
             UpdateRectanglesVisibility();
