@@ -17,7 +17,8 @@ namespace GUISDK.Controls.Trees
 
 
         /// <summary>
-        /// Must be called before searching. Until it is, Find does nothing.
+        /// Must be called before searching. Until it is, Find does nothing and Clear only empties
+        /// the text.
         /// </summary>
         public void Initialize(Func<TreeViewModel> getRootTreeViewModel, ExtendedTree tree)
         {
@@ -73,6 +74,10 @@ namespace GUISDK.Controls.Trees
         private void Clear_OnClick(object sender, RoutedEventArgs e)
         {
             SearchedText.GetTextBox().Text = string.Empty;
+            if (_getRootTreeViewModel == null)
+            {
+                return;
+            }
             _getRootTreeViewModel().ApplyPropertyOnNodes(item =>
             {
                 item.IsVisible = true;
