@@ -78,13 +78,17 @@ namespace GUISDK.Trees
             get
             {
                 // Becomes false on every TreeStructureChanged of the root; rebuilding here needs
-                // RootNode to exist and the set to be non-null.
+                // RootNode to exist, and a null set from the first build is created here.
                 if (!_isOriginalAllowedChannelsActual)
                 {
                     List<ChannelsTreeNodeChannel> channelNodes = RootNode.GetNodesByPredicate(node => node is ChannelsTreeNodeChannel).
                         Cast<ChannelsTreeNodeChannel>().ToList();
                     // Cleared and refilled in place, so a caller holding the returned set sees it
                     // change on the next rebuild.
+                    if (_originAllowedChannels == null)
+                    {
+                        _originAllowedChannels = new HashSet<Guid>();
+                    }
                     _originAllowedChannels.Clear();
                     foreach (ChannelsTreeNodeChannel channelNode in channelNodes)
                     {
@@ -169,8 +173,8 @@ namespace GUISDK.Trees
             tree.ReCreateRootCollection();
 
             // Only the first build records the original allowed channels; later rebuilds keep that
-            // set even if they pass another list. Passing null on the first build stores null, and
-            // a later rebuild of the set would then fail on Clear.
+            // set even if they pass another list. Passing null on the first build stores null until
+            // the tree structure changes and the set is rebuilt from the tree.
             if (!_isOriginalAllowedChannelsInitialized)
             {
                 OriginAllowedChannels = allowedChannels != null ? new HashSet<Guid>(allowedChannels) : null;
