@@ -50,19 +50,23 @@ namespace GUISDK.Helpers
 
             if (dataFormat == RichTextBoxDataFormat.Rtf)
             {
-                // A null source gives a null stream to Load. The stream is neither rewound nor
-                // disposed here, so the caller owns it and its position.
+                // The stream is neither rewound nor disposed here, so the caller owns it and its
+                // position.
                 Stream stream = (Stream)dataSource;
-                // Loads into the current selection, replacing only the selected range, not
-                // necessarily the whole document.
-                richTextBox.Selection.Load(stream, DataFormats.Rtf);
+                // Replaces the whole document, as the Paragraph format does; a null source empties
+                // it.
+                richTextBox.Document = new FlowDocument();
+                if (stream != null)
+                {
+                    richTextBox.Selection.Load(stream, DataFormats.Rtf);
+                }
             }
             else if (dataFormat == RichTextBoxDataFormat.Paragraph)
             {
                 var paragraph = (Paragraph)dataSource;
                 // Replaces the whole document; a Paragraph already inside another document cannot
-                // be added here.
-                richTextBox.Document = new FlowDocument(paragraph);
+                // be added here, and a null source empties it.
+                richTextBox.Document = paragraph != null ? new FlowDocument(paragraph) : new FlowDocument();
             }
         }
     }
