@@ -1,4 +1,5 @@
 using GUISDK.Themes;
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -8,18 +9,18 @@ namespace GUISDK.Controls
     public class StyledListView : ListView
     {
         public static readonly DependencyProperty GridViewColumnsProperty = DependencyProperty.Register("GridViewColumns",
-            typeof(GridViewColumnCollection), typeof(StyledListView), new PropertyMetadata(new GridViewColumnCollection(), PropertyChangedCallback));
+            typeof(GridViewColumnCollection), typeof(StyledListView), new PropertyMetadata(null, PropertyChangedCallback));
 
         /// <summary>
-        /// Runs only when a value is set, never for the registered default. A null value leaves the
-        /// current View untouched.
+        /// Runs when a value is set, and from OnInitialized for columns that XAML added to the
+        /// control's own collection. A null or empty value leaves the current View untouched.
         /// </summary>
         private static void PropertyChangedCallback(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {
             StyledListView lview = (StyledListView)obj;
             GridViewColumnCollection gridViewColumnCollection = (GridViewColumnCollection)args.NewValue;
 
-            if (gridViewColumnCollection != null && lview != null)
+            if (gridViewColumnCollection != null && gridViewColumnCollection.Count > 0 && lview != null)
             {
                 GridView gridView = new GridView();
                 gridView.AllowsColumnReorder = true;
@@ -50,6 +51,8 @@ namespace GUISDK.Controls
         private int MinColumnWidth = 30;
         public StyledListView()
         {
+            // Each list view gets its own collection for XAML to add columns to.
+            GridViewColumns = new GridViewColumnCollection();
             // handledEventsToo is true so the width clamp still runs after the header has marked
             // the drag as handled.
             this.AddHandler(Thumb.DragDeltaEvent, new DragDeltaEventHandler(Thumb_DragDelta), true);
@@ -60,6 +63,12 @@ namespace GUISDK.Controls
             scrollBarStyle.Setters.Add(new Setter(MarginProperty, new Thickness(0, 40, 0, 0)));
             // Keyed by type, this implicit style applies to every ScrollBar inside the list view.
             Resources.Add(typeof(ScrollBar), scrollBarStyle);
+        }
+
+        protected override void OnInitialized(EventArgs e)
+        {
+            base.OnInitialized(e);
+            PropertyChangedCallback(this, new DependencyPropertyChangedEventArgs(GridViewColumnsProperty, null, GridViewColumns));
         }
 
         /// <summary>
