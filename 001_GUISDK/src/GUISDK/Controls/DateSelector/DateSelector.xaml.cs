@@ -62,7 +62,7 @@ namespace GUISDK.Controls.DateSelector
 
         public static readonly DependencyProperty CheckedChangeCommandProperty =
             DependencyProperty.Register("CheckedChangeCommand", typeof(RoutedEventHandler),
-                typeof(DateSelector), new PropertyMetadata(null));
+                typeof(DateSelector), new PropertyMetadata(null, OnCheckedChangeCommandChanged));
 
         public ObservableCollection<ToggleButton> ItemsSource
         {
@@ -71,13 +71,22 @@ namespace GUISDK.Controls.DateSelector
         }
 
         /// <summary>
-        /// A change of type replaces all buttons. Handlers added earlier through
-        /// CheckedChangeCommand are not attached to the new buttons.
+        /// A change of type replaces all buttons, and CheckedChangeCommand is attached to the new
+        /// ones.
         /// </summary>
         private static void OnTypeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var selector = ((DateSelector) d);
             selector.Initialize();
+            selector.AttachCheckedChangeCommand(null, selector.CheckedChangeCommand);
+        }
+
+        /// <summary>
+        /// Runs however the handler is set, from code, markup or a binding.
+        /// </summary>
+        private static void OnCheckedChangeCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((DateSelector) d).AttachCheckedChangeCommand((RoutedEventHandler) e.OldValue, (RoutedEventHandler) e.NewValue);
         }
 
 
@@ -90,16 +99,20 @@ namespace GUISDK.Controls.DateSelector
         public RoutedEventHandler CheckedChangeCommand
         {
             get { return (RoutedEventHandler) GetValue(CheckedChangeCommandProperty); }
-            // The handler is attached only to the buttons that exist at the moment of setting.
-            // Setting it a second time adds the new handler without removing the old one.
-            set
+            set { SetValue(CheckedChangeCommandProperty, value); }
+        }
+
+        /// <summary>
+        /// Moves the buttons' Checked and Unchecked from the old handler to the new one.
+        /// </summary>
+        private void AttachCheckedChangeCommand(RoutedEventHandler oldValue, RoutedEventHandler value)
+        {
+            foreach (var item in ItemsSource)
             {
-                SetValue(CheckedChangeCommandProperty, value);
-                foreach (var item in ItemsSource)
-                {
-                    item.Checked += value;
-                    item.Unchecked += value;
-                }
+                item.Checked -= oldValue;
+                item.Unchecked -= oldValue;
+                item.Checked += value;
+                item.Unchecked += value;
             }
         }
 
