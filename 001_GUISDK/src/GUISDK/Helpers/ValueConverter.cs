@@ -161,10 +161,10 @@ namespace GUISDK.Helpers
 				var parameterValueType = parameter.GetType();
 				try
 				{
-					// Unlike the value, the parameter goes through Convert.ChangeType, so a string
-					// "5" from XAML can become an int parameter; any conversion failure becomes an
-					// ArgumentException carrying the original error.
-					typedParameter = (TParam)System.Convert.ChangeType( parameter, parameterType );
+					// Unlike the value, a parameter that is not already a TParam goes through
+					// Convert.ChangeType, so a string "5" from XAML can become an int parameter; any
+					// conversion failure becomes an ArgumentException carrying the original error.
+					typedParameter = parameter is TParam ? (TParam)parameter : (TParam)System.Convert.ChangeType( parameter, parameterType );
 				}
 				catch( Exception e )
 				{
@@ -216,12 +216,16 @@ namespace GUISDK.Helpers
 			if( parameter != null )
 			{
 				var parameterValueType = parameter.GetType();
-				// In this direction the parameter is not converted, so a string parameter for a
-				// non-string TParam throws here even though Convert accepts it.
-				if( !parameterType.IsAssignableFrom( parameterValueType ) )
-					throw new ArgumentException( $"Обратному конвертеру '{name}' передан тип {parameterValueType.FullName} в качестве параметра. Не удалось преобразовать в тип {parameterType.FullName}." );
-
-				typedParameter = (TParam)parameter;
+				// The parameter is converted as in Convert, so a parameter Convert accepts is accepted
+				// here too.
+				try
+				{
+					typedParameter = parameter is TParam ? (TParam)parameter : (TParam)System.Convert.ChangeType( parameter, parameterType );
+				}
+				catch( Exception e )
+				{
+					throw new ArgumentException( $"Обратному конвертеру '{name}' передан тип {parameterValueType.FullName} в качестве параметра. Не удалось преобразовать в тип {parameterType.FullName}.", e );
+				}
 			}
 
 			return ConvertBack( typedValue, typedParameter );
