@@ -52,10 +52,9 @@ namespace GUISDK.DateTimeSelector
 				var startDateSequence = sequenceArchiveDays.StartDateTime.ToLocalTime().Date;
 				var endDateSequence = sequenceArchiveDays.EndDateTime.ToLocalTime().Date;
 
-                // Year and month are compared separately, so a sequence from November 2020 to
-                // February 2021 does not mark December 2020 or January 2021.
-                if(currentDate.Date.Year >= startDateSequence.Year && currentDate.Date.Month >= startDateSequence.Month && 
-					currentDate.Date.Year <= endDateSequence.Year && currentDate.Date.Month <= endDateSequence.Month)
+                // The first of the month is compared with the first of the start month and the end
+                // date, so a sequence from November 2020 to February 2021 marks every month between.
+                if(currentDate >= startDateSequence.AddDays(1 - startDateSequence.Day) && currentDate <= endDateSequence)
 				{
 					result = true;
 					break;
@@ -74,10 +73,9 @@ namespace GUISDK.DateTimeSelector
 
 			for (var i = 0; i < months.Length; i++)
 			{
-			    // Only the month name is lowered, so the button text must already be lowercase;
-			    // the first name containing it wins, so a short text like "ма" picks the first
-			    // matching month.
-			    if (!months[i].ToLowerInvariant().Contains(shortLocalizedName)) continue;
+			    // Both texts are lowered, so a capitalized button text matches too; the first name
+			    // containing it wins, so a short text like "ма" picks the first matching month.
+			    if (!months[i].ToLowerInvariant().Contains(shortLocalizedName.ToLowerInvariant())) continue;
 
 			    monthIndex = i;
 			    break;
