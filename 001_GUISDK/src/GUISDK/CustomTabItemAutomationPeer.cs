@@ -9,16 +9,16 @@ namespace GUISDK
         public CustomTabItemAutomationPeer(object owner, TabControlAutomationPeer tabControlAutomationPeer) : base(owner, tabControlAutomationPeer) { }
 
         /// <summary>
-        /// Appends the children of the selected content presenter to the tab item's own children,
-        /// so automation tools can see the selected tab's content. Each null along the chain falls
-        /// back to the base children unchanged.
+        /// Appends the children of the selected content presenter to the selected tab item's own
+        /// children, so automation tools can see the selected tab's content. An unselected item,
+        /// and each null along the chain, falls back to the base children unchanged.
         /// </summary>
         protected override List<AutomationPeer> GetChildrenCore()
         {
             var parentChildrens = base.GetChildrenCore();
 
             var tabControlEx = this.ItemsControlAutomationPeer.Owner as TabControlEx;
-            if (tabControlEx == null)
+            if (tabControlEx == null || tabControlEx.SelectedItem != Item)
                 return parentChildrens;
 
             var selectedContentPresenter = tabControlEx.SelectedContentPresenter;
