@@ -46,9 +46,8 @@ namespace GUISDK.Behaviors
             if (Command == null)
                 return;
 
-            // CanExecute is asked with null while Execute gets CommandParameter, so a command
-            // whose CanExecute depends on its argument sees a different value than it runs with.
-            if (Command.CanExecute(null))
+            // CanExecute is asked with the same CommandParameter that Execute gets.
+            if (Command.CanExecute(CommandParameter))
             {
                 Command.Execute(CommandParameter);
             }
