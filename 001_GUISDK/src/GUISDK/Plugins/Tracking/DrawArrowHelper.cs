@@ -147,7 +147,7 @@ namespace GUISDK.Plugins.Tracking
 
             // All-zero endpoints mean GetArrowCrd returned early on a degenerate segment, so
             // nothing is drawn.
-            if (main1.X < double.Epsilon && main1.Y < double.Epsilon && main2.X < double.Epsilon && main2.Y < double.Epsilon)
+            if (Math.Abs(main1.X) < double.Epsilon && Math.Abs(main1.Y) < double.Epsilon && Math.Abs(main2.X) < double.Epsilon && Math.Abs(main2.Y) < double.Epsilon)
                 return;
 
             // Основная линия маркера со стрелкой
