@@ -26,12 +26,16 @@ namespace GUISDK.Controls.Trees
                 new PropertyMetadata(default(GUISDK.Trees.ChannelsTreeBuilder), OnChannelTreeBuilderChanged));
 
         /// <summary>
-        /// Subscribes to the new builder's cancel event, so a cancel from the tree also clears the
-        /// text and the filters here.
+        /// Moves the subscription to the cancel event from the old builder to the new one, so a
+        /// cancel from the tree also clears the text and the filters here.
         /// </summary>
         private static void OnChannelTreeBuilderChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {
             var control = (CameraSearchControl)obj;
+            if (args.OldValue is GUISDK.Trees.ChannelsTreeBuilder oldValue)
+            {
+                oldValue.EventCancelSearch -= control.ChannelsTreeBuilderOnEventCancelSearch;
+            }
             var newValue = (GUISDK.Trees.ChannelsTreeBuilder)args.NewValue;
             if (newValue == null || control == null)
             {
