@@ -49,15 +49,13 @@ namespace GUISDK
       if(predicate(currenTreeViewModel))
       {
         listResult.Add(currenTreeViewModel);
-        // returnOnlyFirst is not passed to the recursive call, so a matching subtree can still add
-        // every one of its matches before the return.
         if (returnOnlyFirst) return listResult;
       }
       if (currenTreeViewModel.Children != null)
       {
         for (int i = 0; i < currenTreeViewModel.ChildCount; i++)
         {
-          listResult.AddRange(currenTreeViewModel.Children[i].GetNodesByPredicate(predicate));
+          listResult.AddRange(currenTreeViewModel.Children[i].GetNodesByPredicate(predicate, returnOnlyFirst));
           if (returnOnlyFirst && listResult.Count > 0) return listResult;
         }
       }
