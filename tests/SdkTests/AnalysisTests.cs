@@ -29,6 +29,13 @@ namespace SdkTests
             zone.Map = new byte[,] { { 1, 0, 0 }, { 0, 0, 2 } };
             zone.InitPixelMap(3, 4);
             Assert.Equal("100/100/000/000", Rows(zone.pixelMap));
+
+            zone.FillMap();
+            zone.InitPixelMap(3, 4);
+            Assert.Equal("111/111/111/111", Rows(zone.pixelMap));
+            zone.ClearMap();
+            zone.InitPixelMap(3, 4);
+            Assert.Equal("000/000/000/000", Rows(zone.pixelMap));
         }
 
         [Fact]

@@ -194,6 +194,8 @@ namespace Gardalor.Analysis
                     map[j,i] = 0;
                 }
             }
+            // The pixel map built from the old cells is rebuilt by the next InitPixelMap.
+            pixelMapWidth = 0;
         }
 
         /// <summary>
@@ -212,6 +214,8 @@ namespace Gardalor.Analysis
                     p++;
                 }
             }
+            // The pixel map built from the old cells is rebuilt by the next InitPixelMap.
+            pixelMapWidth = 0;
         }
 
         
