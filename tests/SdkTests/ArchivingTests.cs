@@ -31,8 +31,10 @@ namespace SdkTests
             Assert.All(group, item => Assert.Equal("LIKE", item.DbDataComparisonTypesString));
             Assert.Empty(options.GetComparison(5));
 
+            options.Offset = 20;
             options.Clear();
             Assert.Equal(0, options.ComparisonsCount);
+            Assert.Null(options.Offset);
             Assert.Empty(options.Comparisons);
         }
 

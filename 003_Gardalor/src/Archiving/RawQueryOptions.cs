@@ -84,9 +84,10 @@ namespace Gardalor.Archiving
 		/// </summary>
 		public void Clear()
 		{
-			// Clear leaves Offset and UpdateMap untouched.
+			// Clear leaves UpdateMap untouched.
 			_maxCompareOrder = 0;
 			Limit = null;
+			Offset = null;
 			Comparisons.Clear();
 			OrderByMap.Clear();
 		}
