@@ -36,6 +36,12 @@ namespace GUISDK.Behaviors
             AssociatedObject.MouseLeftButtonDown += AssociatedObject_MouseLeftButtonDown;
         }
 
+        protected override void OnDetaching()
+        {
+            base.OnDetaching();
+            AssociatedObject.MouseLeftButtonDown -= AssociatedObject_MouseLeftButtonDown;
+        }
+
         private void AssociatedObject_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Each click of a double click raises this event, so the first click (ClickCount 1) is
