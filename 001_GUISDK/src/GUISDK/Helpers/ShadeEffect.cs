@@ -27,13 +27,15 @@ namespace GUISDK.Helpers
                 return;
             }
 
+            // The previous element, if any, is released first, so only the new one drives the
+            // overlay.
+            RemoveShade();
+
             // A non-FrameworkElement is shaded once but not tracked, so the shade does not follow
             // its size and RemoveShade does not clear it.
             _element = element as FrameworkElement;
             if (_element != null)
             {
-                // Calling ApplyShade again without RemoveShade leaves handlers on the previous
-                // element, which then still drives the overlay.
                 _element.SizeChanged += OnSizeChanged;
                 _element.IsVisibleChanged += ElementOnIsVisibleChanged;
                 _element.Unloaded += ElementOnUnloaded;
