@@ -74,7 +74,8 @@ namespace GUISDK
             var dateTimeSelector = (DateTextSelector)d;
             var newvalue = (int)e.NewValue;
             // A null SelectedDateLocal becomes DateTime.MinValue (1 Jan 0001) here, so the first
-            // edit of any field builds a date from that base.
+            // edit of any field builds a date from that base. The rebuilt date keeps the old one's
+            // ticks below a millisecond and its Kind, so a date set from outside comes back equal.
             DateTime olddatetime = dateTimeSelector.SelectedDateLocal.GetValueOrDefault();
             var newdatetime = new DateTime(newvalue,
                 olddatetime.Month,
@@ -82,7 +83,8 @@ namespace GUISDK
                 olddatetime.Hour,
                 olddatetime.Minute,
                 olddatetime.Second,
-                olddatetime.Millisecond);
+                olddatetime.Millisecond,
+                olddatetime.Kind).AddTicks(olddatetime.Ticks % TimeSpan.TicksPerMillisecond);
             dateTimeSelector.SelectedDateLocal = newdatetime;
         }
 
@@ -137,7 +139,8 @@ namespace GUISDK
                 olddatetime.Hour,
                 olddatetime.Minute,
                 olddatetime.Second,
-                olddatetime.Millisecond);
+                olddatetime.Millisecond,
+                olddatetime.Kind).AddTicks(olddatetime.Ticks % TimeSpan.TicksPerMillisecond);
             dateTimePicker.SelectedDateLocal = newdatetime;
         }
 
@@ -211,7 +214,8 @@ namespace GUISDK
                 olddatetime.Hour,
                 olddatetime.Minute,
                 olddatetime.Second,
-                olddatetime.Millisecond);
+                olddatetime.Millisecond,
+                olddatetime.Kind).AddTicks(olddatetime.Ticks % TimeSpan.TicksPerMillisecond);
             dateTimePicker.SelectedDateLocal = newdatetime;
         }
 
