@@ -6,7 +6,7 @@ using Gardalor.Archiving;
 
 namespace GUISDK.DateTimeSelector
 {
-    class ArchiveDateTimeIntervalstoDaysConverter : IMultiValueConverter
+    class ArchiveDateTimeIntervalsToDaysConverter : IMultiValueConverter
     {
         public object[] ConvertBack(object values, Type[] targetType, object parameter, CultureInfo culture)
         {
