@@ -189,17 +189,15 @@ namespace GUISDK.Controls.ZoneEditor
                 {
                     //border to prevent filled squares stuck together
                     const double cutBorderSize = 0.0;
-                    // The variable names are swapped (newHeight holds a width), but they are
-                    // assigned crosswise below, so Width still gets the cell width.
-                    var newHeight = _maskBitWidth - 2*cutBorderSize;
-                    var newWidth = _maskBitHeight - 2*cutBorderSize;
+                    var newWidth = _maskBitWidth - 2*cutBorderSize;
+                    var newHeight = _maskBitHeight - 2*cutBorderSize;
                     var newTop = y*_maskBitHeight + cutBorderSize;
                     var newLeft = x*_maskBitWidth + cutBorderSize;
 
                     var rect = _underMouseRectanglesMap[x, y];
 
-                    rect.Width = newHeight;
-                    rect.Height = newWidth;
+                    rect.Width = newWidth;
+                    rect.Height = newHeight;
 
                     Canvas.SetTop(rect, newTop);
                     Canvas.SetLeft(rect, newLeft);
