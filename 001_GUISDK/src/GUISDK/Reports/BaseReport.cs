@@ -153,9 +153,9 @@ namespace GUISDK.Reports
         protected TimeSpan GetPointInterval(FindSpecialEventsResult result, int pointCount)
         {
             var events = result.Events;
-            var durationLastEvent = events[events.Length - 1].RawEvent.EventTime;
-            var durationFirstEvent = events[0].RawEvent.EventTime;
-            var pointIntervalMilliseconds = (long)(durationLastEvent - durationFirstEvent).TotalMilliseconds / pointCount;
+            var lastEventTime = events[events.Length - 1].RawEvent.EventTime;
+            var firstEventTime = events[0].RawEvent.EventTime;
+            var pointIntervalMilliseconds = (long)(lastEventTime - firstEventTime).TotalMilliseconds / pointCount;
 
             return TimeSpan.FromMilliseconds(pointIntervalMilliseconds);
         }
@@ -221,9 +221,9 @@ namespace GUISDK.Reports
             }
         }
 
-        private void RaiseExeptionOccuredSync(string obj)
+        private void RaiseExeptionOccuredSync(string message)
         {
-            Helpers.Invoking.InvokeIfRequired(() => ExeptionOccured?.Invoke(obj));
+            Helpers.Invoking.InvokeIfRequired(() => ExeptionOccured?.Invoke(message));
         }
     }
 }
