@@ -6,7 +6,6 @@ using Gardalor.Archiving;
 using Gardalor.GUI.Reports;
 using GUISDK.Controls;
 using GUISDK.Helpers;
-using Localization;
 using Strings = Localization.Strings;
 
 namespace GUISDK.Reports
@@ -216,7 +215,7 @@ namespace GUISDK.Reports
             }
             catch (Exception ex)
             {
-                var errorMessage = LocalizationManager.Instance.Translate("GUI.Report.MessageReportBuildFail");
+                var errorMessage = Strings.GUI.Report.MessageReportBuildFail;
                 RaiseExeptionOccuredSync(errorMessage + @":" + ex.Message);
             }
         }
