@@ -5,11 +5,11 @@ using System.Runtime.InteropServices;
 namespace MenuItem_PluginExample
 {
     /// <summary>
-    /// The Guid here must stay equal to ExampleEventProcessorId in PluginDefinition, which
-    /// registers the menu item against it. Initialize, SetSettings and Dispose keep no state, so
-    /// settings pass through unchanged.
+    /// Its Guid is ExampleEventProcessorId, which PluginDefinition registers the menu item
+    /// against. Initialize, SetSettings and Dispose keep no state, so settings pass through
+    /// unchanged.
     /// </summary>
-    [Guid("784888F2-6A5C-4147-A992-9310FF35A7C4")]
+    [Guid(PluginDefinition.ExampleEventProcessorId)]
     [PluginGUIName("Menu item plugin example")]
     public class ExampleEventProcessor : EventProcessor
     {
