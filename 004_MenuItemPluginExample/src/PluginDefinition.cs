@@ -27,14 +27,14 @@ namespace MenuItem_PluginExample
         {
             // The list holds the event processor's Guid, parsed from ExampleEventProcessorId; a
             // malformed string would throw here.
-            var channelIdList = new List<Guid>
+            var eventProcessorIdList = new List<Guid>
              {
                  new Guid(ExampleEventProcessorId)
              };
 
             // The processor is registered before the menu item that refers to it by that Guid.
             host.RegisterEventProcessor(typeof(ExampleEventProcessor));
-            host.RegisterMenuItem(typeof(MenuItemExample), channelIdList);
+            host.RegisterMenuItem(typeof(MenuItemExample), eventProcessorIdList);
         }
 
 
