@@ -10,23 +10,23 @@ namespace GUISDK.Plugins.Tracking
         /// Half-angle between each arrow barb and the shaft, 22.5 degrees, so the two barbs open 45
         /// degrees apart.
         /// </summary>
-        private const double Yg = 0.39269908169872414;   // = 22.5 градуса (в радианах)
-        private const int ArrLenght = 30;   // длина "ушек" стрелки (в пикселях)
+        private const double BarbAngle = Math.PI / 8;   // = 22.5 градуса (в радианах)
+        private const int ArrowLength = 30;   // длина "ушек" стрелки (в пикселях)
 
         /// <summary>
-        /// Returns the angle of vector (w, h) in radians in [0, 2π), and its length through lenght.
+        /// Returns the angle of vector (w, h) in radians in [0, 2π), and its length through the out parameter.
         /// For example, (0, -1) gives 3π/2 with length 1.
         /// </summary>
-        private static double GetGrad(double w, double h, out double lenght)
+        private static double GetGrad(double w, double h, out double length)
         {
-            lenght = Math.Sqrt(w * w + h * h);  // длина радиус-вектора где отрисуется ушко
+            length = Math.Sqrt(w * w + h * h);  // длина радиус-вектора где отрисуется ушко
 
             // A zero vector has no direction, so angle 0 is returned and callers check the length
             // themselves.
-            if (lenght < double.Epsilon)
+            if (length < double.Epsilon)
                 return 0;
 
-            var a = w / lenght;    // косинус угла
+            var a = w / length;    // косинус угла
 
             // Acos alone covers only [0, π], so a negative h is mirrored into the lower half-turn.
             if (h >= 0)
@@ -51,10 +51,10 @@ namespace GUISDK.Plugins.Tracking
             if (distance < double.Epsilon)
                 return;
 
-            // Each barb is half the shaft-to-tip distance. With ArrLenght 30 that is 15 pixels.
+            // Each barb is half the shaft-to-tip distance. With ArrowLength 30 that is 15 pixels.
             distance /= 2;  // делим длину радиуса, для лучшего визуального эфекта
 
-            var grad = gradAngle - Yg; // строим точку на расстоянии от введеного радиуса
+            var grad = gradAngle - BarbAngle; // строим точку на расстоянии от введеного радиуса
             // This barb is rounded to whole pixels, but the second barb is not.
             double xx = (int)Math.Round(x2 + (distance * Math.Cos(grad)));
             double yy = (int)Math.Round(y2 + (distance * Math.Sin(grad)));
@@ -64,7 +64,7 @@ namespace GUISDK.Plugins.Tracking
             branch1P2.X = xx;
             branch1P2.Y = yy;
 
-            grad = gradAngle + Yg;  // строим точку на расстоянии от введеного радиуса
+            grad = gradAngle + BarbAngle;  // строим точку на расстоянии от введеного радиуса
             xx = x2 + (distance * Math.Cos(grad));
             yy = y2 + (distance * Math.Sin(grad));
 
@@ -75,7 +75,7 @@ namespace GUISDK.Plugins.Tracking
         }
 
         /// <summary>
-        /// Builds a perpendicular arrow of half-length ArrLenght centred on the midpoint of the
+        /// Builds a perpendicular arrow of half-length ArrowLength centred on the midpoint of the
         /// drawn segment. dir1 chooses which side of the segment the head points to, so the two
         /// arrows for dir1 true and false point in opposite directions.
         /// </summary>
@@ -106,9 +106,9 @@ namespace GUISDK.Plugins.Tracking
             var dx = -(yCurr - yDown) / distance;
             var dy = (xCurr - xDown) / distance;
 
-            // Основная ветвь стрелки (ArrLenght - длина "ушек" - растояниие от магистральной до основной линии)
-            var distX = ArrLenght * dx;
-            var distY = ArrLenght * dy;
+            // Основная ветвь стрелки (ArrowLength - длина "ушек" - растояниие от магистральной до основной линии)
+            var distX = ArrowLength * dx;
+            var distY = ArrowLength * dy;
 
             // Задаем основную линию стрелки - начиная с вышечерченной точки
             if (dir1)
