@@ -37,15 +37,15 @@ namespace GUISDK.DateTimeSelector
             if (!archiveTimeIntervals.Any())
                 return false;
 
-            var monthIindex = GetMonthByShotLocalizedName(localizedMonth);
+            var monthIndex = GetMonthByShortLocalizedName(localizedMonth);
             
-            if (monthIindex == -1)
+            if (monthIndex == -1)
                 return false;
 
             // Culture month names are zero-based, while DateTime months start at 1.
-            monthIindex++;
+            monthIndex++;
 
-            var viewedDate = new DateTime(date.Year, monthIindex, 1);
+            var viewedDate = new DateTime(date.Year, monthIndex, 1);
 
             bool hasRecords = false;
 
@@ -74,23 +74,23 @@ namespace GUISDK.DateTimeSelector
         /// the first match wins, and the empty thirteenth name is reached only if nothing earlier
         /// matches.
         /// </summary>
-        private static int GetMonthByShotLocalizedName(
+        private static int GetMonthByShortLocalizedName(
             string shortLocalizedName)
         {
             var monthNames = CultureInfo.CurrentCulture.DateTimeFormat.MonthNames;
-            var monthIindex = -1;
+            var monthIndex = -1;
 
             for (var i = 0; i < monthNames.Length; i++)
             {
                 // An empty input string matches the first month.
                 if (monthNames[i].ToLowerInvariant().Contains(shortLocalizedName.ToLowerInvariant()))
                 {
-                    monthIindex = i;
+                    monthIndex = i;
                     break;
                 }
             }
 
-            return monthIindex;
+            return monthIndex;
         }
     }
 }

@@ -38,7 +38,7 @@ namespace GUISDK.DateTimeSelector
 
 		    // The button text is matched against the full month names of the current culture, so
 		    // the button and the calendar must use the same culture.
-		    var month = GetMonthByShotLocalizedName( buttonContent );
+		    var month = GetMonthByShortLocalizedName( buttonContent );
 
 		    if (month == -1) return false;
 
@@ -64,7 +64,7 @@ namespace GUISDK.DateTimeSelector
 		    return result;
 		}
 
-		private static int GetMonthByShotLocalizedName(string shortLocalizedName)
+		private static int GetMonthByShortLocalizedName(string shortLocalizedName)
 		{
 
 			string[] months = CultureInfo.CurrentCulture.DateTimeFormat.MonthNames;
