@@ -39,11 +39,11 @@ namespace GUISDK
       double storageVertically = 0;
       double storageHorizontally = 0;
 
-      Size untrimminedSize = new Size(double.PositiveInfinity, double.PositiveInfinity);
+      Size untrimmedSize = new Size(double.PositiveInfinity, double.PositiveInfinity);
 
       foreach (UIElement element in Children)
       {
-        element.Measure(untrimminedSize);
+        element.Measure(untrimmedSize);
         if (FillDirectionProperty == FillDirection.Vertically)
           storageVertically += element.DesiredSize.Height;
         else
@@ -57,12 +57,12 @@ namespace GUISDK
         _scale = double.IsInfinity(availableSize.Height) ? 1 : availableSize.Height / storageVertically;
         // The cross axis is divided by the scale so that, once the render transform is applied,
         // children come out exactly as wide as the panel.
-        untrimminedSize.Width = availableSize.Width / _scale;
+        untrimmedSize.Width = availableSize.Width / _scale;
       }
       else
       {
         _scale = double.IsInfinity(availableSize.Width) ? 1 : availableSize.Width / storageHorizontally;
-        untrimminedSize.Height = availableSize.Height / _scale;
+        untrimmedSize.Height = availableSize.Height / _scale;
       }
 
       // Children are measured a second time with the scaled cross size, so any size that depends
@@ -70,7 +70,7 @@ namespace GUISDK
       Size childrenSize = new Size();
       foreach (UIElement element in Children)
       {
-        element.Measure(untrimminedSize);
+        element.Measure(untrimmedSize);
         if (FillDirectionProperty == FillDirection.Vertically)
           childrenSize = new Size(Math.Max(childrenSize.Width, element.DesiredSize.Width), childrenSize.Height + element.DesiredSize.Height);
         else

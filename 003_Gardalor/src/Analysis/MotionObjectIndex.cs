@@ -91,10 +91,10 @@ namespace Gardalor.Analysis
                         {
                             // The first 16 bytes are the format GUID in Guid.ToByteArray order,
                             // matching what Serialize writes.
-                            var Format = new Guid(bin_reader.ReadBytes(16));
+                            var format = new Guid(bin_reader.ReadBytes(16));
 
                             // Data written by a different index class is rejected with false.
-                            if (FormatId == Format)
+                            if (FormatId == format)
                             {
                                 return DeserializeRoutine(bin_reader.ReadBytes(serializedData.Length - 16));
                             }

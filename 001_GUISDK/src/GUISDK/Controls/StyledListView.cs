@@ -27,9 +27,9 @@ namespace GUISDK.Controls
                 gridView.ColumnHeaderContainerStyle = StyleDictionary.GridViewColumnHeaderStyle;
                 // Count is read once because each pass removes an item. Re-reading it in the loop
                 // condition would stop after 2 of 4 columns.
-                int gridViewColomnCount = gridViewColumnCollection.Count;
+                int gridViewColumnCount = gridViewColumnCollection.Count;
 
-                for (int i = 0; i < gridViewColomnCount; i++)
+                for (int i = 0; i < gridViewColumnCount; i++)
                 {
                     // Columns are moved, not copied, so the bound collection is left empty
                     // afterwards.

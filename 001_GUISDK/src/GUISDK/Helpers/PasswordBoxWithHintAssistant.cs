@@ -78,14 +78,14 @@ namespace GUISDK.Helpers
             }
 
             var wasBound = (bool)e.OldValue;
-            var needBin = (bool)e.NewValue;
+            var needBind = (bool)e.NewValue;
 
             if (wasBound)
             {
                 box.PasswordChanged -= HandlePasswordChanged;
             }
 
-            if (needBin)
+            if (needBind)
             {
                 box.PasswordChanged += HandlePasswordChanged;
             }
