@@ -82,8 +82,8 @@ namespace Gardalor.Analysis
             var objectsCount = mMap.MotionObjectsCount;
             motionObjects = new System.Collections.Generic.List<MotionObject>(objectsCount);
             motionObjectMap = new short[height, width];
-            // Copies width*height shorts at 2 bytes each, for example 40x30 gives 2400 bytes.
-            Buffer.BlockCopy(mMap.motionObjectMap, 0, motionObjectMap, 0, width*height*2); //*2 - because of short
+            // Copies width*height shorts, for example 40x30 gives 2400 bytes.
+            Buffer.BlockCopy(mMap.motionObjectMap, 0, motionObjectMap, 0, width*height*sizeof(short));
             var mMapMotionObjects = mMap.motionObjects;
             for (int i = 0; i < objectsCount; i++)
             {
