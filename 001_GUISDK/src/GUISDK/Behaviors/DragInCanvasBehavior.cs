@@ -70,7 +70,7 @@ namespace GUISDK.Behaviors
             _isDragging = true;
             // Position of the press relative to the element, so the element keeps the same grab
             // point under the cursor instead of jumping its top-left corner to it.
-            _mouseOffset = e.GetPosition((IInputElement)AssociatedObject);
+            _mouseOffset = e.GetPosition(AssociatedObject);
             // Capturing the mouse keeps move and up events coming when the cursor leaves the
             // element during a fast drag.
             AssociatedObject.CaptureMouse();

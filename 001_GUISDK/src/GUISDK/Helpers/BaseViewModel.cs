@@ -129,7 +129,7 @@ namespace GUISDK.Helpers
 			{
 				return;
 			}
-			_notifyPropertyValues.TryUpdate(propertyName, newValue, (T)oldValue);
+			_notifyPropertyValues.TryUpdate(propertyName, newValue, oldValue);
 
 			OnPropertyChanged(propertyName);
 		}
