@@ -83,8 +83,7 @@ namespace EP_PluginExample
         /// </summary>
         void OnTimedEvent (Object sender, ElapsedEventArgs e)
         {
-            var res = new Events.CounterEvent (_counter);
-            GenerateEvent (res, false);
+            GenerateEvent (new Events.CounterEvent (_counter), false);
             _counter++;
         }
     }

@@ -22,10 +22,8 @@ namespace GUISDK
             InitializeComponent();
 
             //обработка событий при возникновении сообщений команд
-            var binding1 = new CommandBinding(TimeSelectorCommands.IncreaseTimeCommand, (o, a) => IncreaseLastFocusedNumber());
-            var binding2 = new CommandBinding(TimeSelectorCommands.DecreaseTimeCommand, (o, a) => DecreaseLastFocusedNumber());
-            CommandBindings.Add(binding1);
-            CommandBindings.Add(binding2);
+            CommandBindings.Add(new CommandBinding(TimeSelectorCommands.IncreaseTimeCommand, (o, a) => IncreaseLastFocusedNumber()));
+            CommandBindings.Add(new CommandBinding(TimeSelectorCommands.DecreaseTimeCommand, (o, a) => DecreaseLastFocusedNumber()));
         }
 
         /// <summary>

@@ -38,8 +38,7 @@ namespace EP_PluginExample.Events
         public override EventTextDescription GetDescription (IToStringConverter converter)
         {
             var text = String.Format ("Counter = {0}", Counter);
-            var description = new EventTextDescription (text);
-            return description;
+            return new EventTextDescription (text);
         }
     }
 }

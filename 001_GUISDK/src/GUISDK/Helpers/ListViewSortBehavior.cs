@@ -91,7 +91,6 @@ namespace GUISDK.Helpers
             }
 
             ListSortDirection direction = ListSortDirection.Ascending;
-            SortDescription sD;
 
             if (view.SortDescriptions.Any(sd => sd.PropertyName == propertyName))
             {
@@ -111,8 +110,7 @@ namespace GUISDK.Helpers
                 view.SortDescriptions.Remove(currentSort);
             }
 
-            sD = new SortDescription(propertyName, direction);
-            view.SortDescriptions.Insert(0, sD);
+            view.SortDescriptions.Insert(0, new SortDescription(propertyName, direction));
         }
 
         public static readonly DependencyProperty PropertyNameProperty =

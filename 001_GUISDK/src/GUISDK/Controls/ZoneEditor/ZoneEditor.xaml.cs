@@ -270,8 +270,7 @@ namespace GUISDK.Controls.ZoneEditor
         /// </summary>
         private void UpdateUnderMouseDrawing(int xInMask, int yInMask)
         {
-            var brushSize = BrushSize;
-            var brushedRect = GetBrushedRect(xInMask, yInMask, brushSize);
+            var brushedRect = GetBrushedRect(xInMask, yInMask, BrushSize);
 
             for (var x = 0; x < _maskWidth; x++)
                 for (var y = 0; y < _maskHeight; y++)

@@ -29,10 +29,9 @@ namespace GUISDK.Controls.ZoneEditor
             _maskBitWidth = _mask.GetLength(1);
             _maskBitHeight = mask.GetLength(0);
 
-            var brush = StyleDictionary.BlueBrush;
             MaskPath = new Path
             {
-                Fill = brush,
+                Fill = StyleDictionary.BlueBrush,
                 Opacity = 0.4
             };
         }
