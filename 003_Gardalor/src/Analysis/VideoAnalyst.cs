@@ -18,7 +18,7 @@ namespace Gardalor.Analysis
     /// For each video frame and motion map that meets the required criteria, a Process method is called, which provides a "process" function with all the required data and settings, and an interface for generating new events.
     /// </para>
     /// <para>
-    /// Each analytical plug-in (VideoAnalvaluesst) receives video data and motion map object grids from all virtual and real data 
+    /// Each analytical plug-in (VideoAnalyst) receives video data and motion map object grids from all virtual and real data 
     /// channels for which this plug-in instance has been created.
     /// Analytical plug-ins detect events (motion is the most important and frequent), and generate them using the GenerateEvent function, 
     /// which is passed as a parameter to the analytical plug-in instance.
