@@ -85,18 +85,18 @@ namespace Gardalor.Analysis
                 // Requires more than 16 bytes, so a header with an empty payload is rejected.
                 if (serializedData != null && serializedData.Length > 16)
                 {
-                    using (var strm = new MemoryStream(serializedData))
+                    using (var stream = new MemoryStream(serializedData))
                     {
-                        using (var bin_reader = new BinaryReader(strm))
+                        using (var binaryReader = new BinaryReader(stream))
                         {
                             // The first 16 bytes are the format GUID in Guid.ToByteArray order,
                             // matching what Serialize writes.
-                            var format = new Guid(bin_reader.ReadBytes(16));
+                            var format = new Guid(binaryReader.ReadBytes(16));
 
                             // Data written by a different index class is rejected with false.
                             if (FormatId == format)
                             {
-                                return DeserializeRoutine(bin_reader.ReadBytes(serializedData.Length - 16));
+                                return DeserializeRoutine(binaryReader.ReadBytes(serializedData.Length - 16));
                             }
                         }
                     }
@@ -134,10 +134,10 @@ namespace Gardalor.Analysis
                     {
                         using (var data = new MemoryStream(16 + indexData.Length))
                         {
-                            using (var binary_data_writer = new BinaryWriter(data))
+                            using (var binaryWriter = new BinaryWriter(data))
                             {
-                                binary_data_writer.Write(FormatId.ToByteArray());
-                                binary_data_writer.Write(indexData, 0, indexData.Length);
+                                binaryWriter.Write(FormatId.ToByteArray());
+                                binaryWriter.Write(indexData, 0, indexData.Length);
                             }
                             // ToArray returns the whole buffer even after the writer has disposed
                             // the stream, so reading it here is valid.
