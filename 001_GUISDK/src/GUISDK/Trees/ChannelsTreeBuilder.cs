@@ -763,7 +763,7 @@ namespace GUISDK.Trees
                 {
                     if (node.IsChecked.Value)
                     {
-                        return node is ChannelsTreeNodeChannel; ;
+                        return node is ChannelsTreeNodeChannel;
                     }
                 }
 
